@@ -32,25 +32,25 @@ internal static class Program {
         }
 
         string exe = Process.GetCurrentProcess().MainModule.FileName;
-        string dirVault = Path.GetDirectoryName(exe);
-        string launcherInVault = Path.Combine(dirVault, "launcher.exe");
+        string exeDir = Path.GetDirectoryName(exe);
+        string launcherPath = Path.Combine(exeDir, "launcher.exe");
 
         // Search order is beside this exe, then bin three folders up, then bin one folder up.
-        if (!File.Exists(launcherInVault)) {
-            string alt = Path.GetFullPath(Path.Combine(dirVault, "..", "..", "..", "bin", "launcher.exe"));
-            launcherInVault = alt;
+        if (!File.Exists(launcherPath)) {
+            string alt = Path.GetFullPath(Path.Combine(exeDir, "..", "..", "..", "bin", "launcher.exe"));
+            launcherPath = alt;
         }
-        if (!File.Exists(launcherInVault)) {
-            launcherInVault = Path.GetFullPath(Path.Combine(dirVault, "..", "bin", "launcher.exe"));
+        if (!File.Exists(launcherPath)) {
+            launcherPath = Path.GetFullPath(Path.Combine(exeDir, "..", "bin", "launcher.exe"));
         }
 
-        if (!File.Exists(launcherInVault)) {
+        if (!File.Exists(launcherPath)) {
             // Exit code 1 means no launcher was found.
             return 1;
         }
         var psi = new ProcessStartInfo();
-        psi.FileName = launcherInVault;
-        psi.WorkingDirectory = Path.GetDirectoryName(launcherInVault);
+        psi.FileName = launcherPath;
+        psi.WorkingDirectory = Path.GetDirectoryName(launcherPath);
         psi.UseShellExecute = true;
         Process.Start(psi);
         return 0;
