@@ -37,8 +37,7 @@ internal static class Program {
 
         // Search order is beside this exe, then bin three folders up, then bin one folder up.
         if (!File.Exists(launcherPath)) {
-            string alt = Path.GetFullPath(Path.Combine(exeDir, "..", "..", "..", "bin", "launcher.exe"));
-            launcherPath = alt;
+            launcherPath = Path.GetFullPath(Path.Combine(exeDir, "..", "..", "..", "bin", "launcher.exe"));
         }
         if (!File.Exists(launcherPath)) {
             launcherPath = Path.GetFullPath(Path.Combine(exeDir, "..", "bin", "launcher.exe"));
